@@ -61,7 +61,8 @@ public class BusSelectionScriptNew : MonoBehaviour {
 
 	public void unlockAllButtonClicked()
 	{
-		
+		PlayClickSound();
+		FindObjectOfType<CompleteProject.Purchaser>().BuyNonConsumable();
 	}
 
 	public void onSoomlaStoreInitialized()

@@ -72,6 +72,10 @@ public class CollisionDetection : MonoBehaviour
 			Invoke ("pleasewaitfail", 2.0f);
 		}
 	}
+	void AdsCalling()
+	{
+
+	}
 	void pleasewaitfail()
 	{
 		GameObject.Find("LevelFailed").GetComponent<Image>().enabled = false;

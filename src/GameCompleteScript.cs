@@ -24,7 +24,7 @@ public class GameCompleteScript : MonoBehaviour
         currentLevel = PlayerPrefs.GetInt("CurrentLevel" + currentMode, 1);
         currentLevel++;
         PlayerPrefs.SetInt("CurrentLevel" + currentMode, currentLevel);
-        if (currentLevel < 20)
+        if (currentLevel <= 20)
         {
             Application.LoadLevel("Level" + currentLevel);
         }

@@ -114,7 +114,11 @@ public class GameplayScript : MonoBehaviour
             if (isGameStarted == true && currentTime > 0 && PauseMenuScript.isGamePaused == false)
 
             {
-
+                if (selectedmode == 1)
+                { // only the time trial counts down
+                    currentTime -= Time.deltaTime;
+                    TimeText.text = ToMinuteSeconds(currentTime);
+                }
             }
         }
 
@@ -123,7 +127,8 @@ public class GameplayScript : MonoBehaviour
 
             if (isGameStarted == true && isGameComplete == false && currentTime <= 0 && PauseMenuScript.isGamePaused == false)
             {
-
+                isGameComplete = true;
+                FindObjectOfType<CollisionDetection>().GameFail();
             }
 
         }
