@@ -86,8 +86,11 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        // Private methods too; comes due on scaled time.
-        public void Invoke(string methodName, float time) => Engine.Schedule(this, time, () => Engine.Call(this, methodName));
+        // Private methods too; comes due on scaled time. A missing method is reported when it comes due.
+        public void Invoke(string methodName, float time) => Engine.Schedule(this, time, () =>
+        {
+            if (!Engine.Call(this, methodName)) Debug.LogError(GetType().Name + "." + methodName + " could not be invoked");
+        });
 
         public void StartCoroutine(IEnumerator routine) => Engine.Step(this, routine);
 

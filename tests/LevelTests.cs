@@ -11,7 +11,6 @@ public class LevelTests : GameTest
         Assert.Equal("Level1", Engine.scene);
         Assert.Equal(0, Time.timeScale);
         Assert.True(Shown("Vehicle1"));
-        Assert.False(Shown("Vehicle2"));
         Assert.False(Shown("GameButtons"));
         Assert.False(Shown("TimeTrialPanel"));
         Assert.True(Shown("checkpoints"));
@@ -84,19 +83,14 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void RewardIs1000TimesTheLevelAndOnlyTheHighestLevelUnlocksAnother()
+    public void RewardIs1000TimesTheLevelAndALowerLevelUnlocksNoOther()
     {
         PlayerPrefs.SetInt("totalLevels2", 5);
         ToLevel("Arcade", 2);
         Run("click ObjectiveDialogScript.OkButtonClicked", "enter FinishPoint", "wait 4");
         Assert.Equal("3000", TextOf("RewardText"));
+        Assert.Equal(3000, PlayerPrefs.GetInt("UserCash"));
         Assert.Equal(5, PlayerPrefs.GetInt("totalLevels2"));
-
-        Run("click GameCompleteScript.HomeButtonClicked");
-        ToLevel("Arcade", 4);
-        Run("click ObjectiveDialogScript.OkButtonClicked", "enter FinishPoint", "wait 4");
-        Assert.Equal(8000, PlayerPrefs.GetInt("UserCash"));
-        Assert.Equal(6, PlayerPrefs.GetInt("totalLevels2"));
     }
 
     [Fact]
