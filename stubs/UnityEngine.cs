@@ -270,7 +270,11 @@ namespace UnityEngine
         public static bool LoadPending()
         {
             if (pending == null) return false;
-            foreach (var o in objects) o.components.Append<Object>(o).ToList().ForEach(x => x.destroyed = true);
+            foreach (var o in objects)
+            {
+                o.destroyed = true;
+                foreach (var component in o.components) component.destroyed = true;
+            }
             objects.Clear();
             due.Clear();
             scene = pending;
