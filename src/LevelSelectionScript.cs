@@ -95,7 +95,7 @@ public class LevelSelectionScript : MonoBehaviour
 
         PlayerPrefs.SetInt("CurrentLevel" + scoremode, currentselectedlevel);
 
-        Debug.Log(PlayerPrefs.GetInt("CurrentLevel") + scoremode);
+        Debug.Log(PlayerPrefs.GetInt("CurrentLevel" + scoremode));
 
 
 

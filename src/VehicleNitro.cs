@@ -51,7 +51,7 @@ public class VehicleNitro : MonoBehaviour {
             }
 
             // Runs whenever the gauge is exactly empty, but isnitrofinish is cleared by the call,
-            // so it ends the boost once per pickup rather than every frame.
+            // so it ends the boost once per pickup or button press rather than every frame.
             if (nitrobar.fillAmount == 0 && isnitrofinish == true)
             {
                 NitroButtonClickedUp1();
@@ -132,7 +132,8 @@ public class VehicleNitro : MonoBehaviour {
 
       public void NitroButtonClickedDown1()
     {
-            NitroClicked = true;
+            NitroClicked = nitrobar.fillAmount > 0;
+            isnitrofinish = true;
         }
       public void NitroButtonClickedUp1()
     {

@@ -179,6 +179,9 @@ public class LevelTests : GameTest
         Assert.Equal(60, Camera.main.fieldOfView);
         Assert.False(Shown("Afterburner1"));
         Assert.Equal(1, RenderSettings.ambientIntensity);
+        Run("click VehicleNitro.NitroButtonClickedDown1", "wait 1");
+        Assert.False(Shown("Afterburner1"));
+        Assert.Equal(60, Camera.main.fieldOfView);
     }
 
     [Fact]
