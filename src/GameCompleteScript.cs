@@ -5,9 +5,6 @@ public class GameCompleteScript : MonoBehaviour
 {
     int currentLevel;
     int currentMode;
-    public GameCompleteScript()
-    {
-    }
 
     void OnStart()
     {

@@ -3,9 +3,6 @@ using UnityEngine.Advertisements;
 
 public class GameFailScript : MonoBehaviour {
 
-    public GameFailScript()
-    {
-    }
     public void RestartButtonClicked()
     {
         Time.timeScale = 1;

@@ -14,9 +14,6 @@ public class LevelSelectionScript : MonoBehaviour
     public GameObject timemodeImage;
     public GameObject AracdeModeImage;
 
-    public LevelSelectionScript()
-    {
-    }
     void Start()
     {
         int scoremode = PlayerPrefs.GetInt("SelectedMode");

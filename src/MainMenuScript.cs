@@ -15,10 +15,6 @@ public class MainMenuScript : MonoBehaviour
     private static int startlogoval = 0;
 
 
-    public MainMenuScript()
-    {
-    }
-
     // Use this for initialization
     void Start()
     {

@@ -7,9 +7,6 @@ public class ObjectiveDialogScript : MonoBehaviour {
 
     private int selectedmode;
 
-    public ObjectiveDialogScript()
-    {
-    }
     void Start () {
         selectedmode = PlayerPrefs.GetInt("SelectedMode", 0);
 
