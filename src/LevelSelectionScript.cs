@@ -16,14 +16,14 @@ public class LevelSelectionScript : MonoBehaviour
 
     void Start()
     {
-        int scoremode = PlayerPrefs.GetInt("SelectedMode");
+        int selectedmode = PlayerPrefs.GetInt("SelectedMode");
 
         if (PlayerPrefs.GetInt("Music") == 0)
         {
             GameObject.Find("MUSIC").GetComponent<AudioSource>().Play();
         }
 
-        if (scoremode == 1)
+        if (selectedmode == 1)
         {
             timemodeImage.SetActive(true);
 
@@ -42,23 +42,23 @@ public class LevelSelectionScript : MonoBehaviour
 
         locks = new GameObject[20];
 
-        int totallevels = PlayerPrefs.GetInt("totalLevels" + scoremode, 1); //  multiple game modes
+        int totallevels = PlayerPrefs.GetInt("totalLevels" + selectedmode, 1); //  multiple game modes
         Debug.Log("Total Levels " + totallevels);
         selectedLevel = totallevels-1;
-        PlayerPrefs.SetInt("CurrentLevel" + scoremode, (selectedLevel+1));
+        PlayerPrefs.SetInt("CurrentLevel" + selectedmode, (selectedLevel+1));
 
-        Debug.Log("Current Mode "+ scoremode);
+        Debug.Log("Current Mode "+ selectedmode);
 
         Transform levelholder = GameObject.Find("Locks").transform;
 
-        for (int i = 0; i < 20; i++)
+        for (int i = 0; i < locks.Length; i++)
         {
             locks[i] = levelholder.GetChild(i).gameObject;
         }
 
         int unlockedcount = Mathf.Min(totallevels, locks.Length);
 
-        if (scoremode == 1)
+        if (selectedmode == 1)
         {
             // Time Trail Mode  
             for (int i = 0; i < unlockedcount; i++)
@@ -68,7 +68,7 @@ public class LevelSelectionScript : MonoBehaviour
             }
         }
 
-        else if (scoremode == 2)
+        else if (selectedmode == 2)
         {
             // Arcade Mode
             for (int i = 0; i < unlockedcount; i++)
@@ -86,13 +86,13 @@ public class LevelSelectionScript : MonoBehaviour
 
     public void LevelButtonClicked( int level)
     {
-        int scoremode = PlayerPrefs.GetInt("SelectedMode");
+        int selectedmode = PlayerPrefs.GetInt("SelectedMode");
 
         int currentselectedlevel = level + 1;
 
-        PlayerPrefs.SetInt("CurrentLevel" + scoremode, currentselectedlevel);
+        PlayerPrefs.SetInt("CurrentLevel" + selectedmode, currentselectedlevel);
 
-        Debug.Log(PlayerPrefs.GetInt("CurrentLevel" + scoremode));
+        Debug.Log(PlayerPrefs.GetInt("CurrentLevel" + selectedmode));
 
 
 
