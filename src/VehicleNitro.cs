@@ -6,7 +6,7 @@ public class VehicleNitro : MonoBehaviour {
       public float startLook, EndLook;
       private bool NitroClicked;
       public Image nitrobar;
-      private bool nitrobarimage;
+      private bool isnitrobarfilling;
       private bool isnitrofinish;
       private GameObject Car1AfterBurner1, Car1AfterBurner2;
 
@@ -40,7 +40,7 @@ public class VehicleNitro : MonoBehaviour {
       void Update()
       {
 
-            if (nitrobarimage == true)
+            if (isnitrobarfilling == true)
             {
                 if(nitrobar.fillAmount < 1f)
                 {
@@ -147,7 +147,7 @@ public class VehicleNitro : MonoBehaviour {
 
             if (other.GetComponent<Collider>().tag.Equals("nitro"))
             {
-                nitrobarimage = true;
+                isnitrobarfilling = true;
                 nitrobar.enabled = true;
                 // Entering a pickup starts the boost without a button press.
                 NitroClicked = true;  
@@ -167,7 +167,7 @@ public class VehicleNitro : MonoBehaviour {
             if (other.gameObject.tag.Equals ("nitro"))
             {
 
-                nitrobarimage = false;
+                isnitrobarfilling = false;
 
                 other.gameObject.SetActive (false);
 
